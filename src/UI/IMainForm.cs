@@ -1,0 +1,7 @@
+namespace Mars.inPhoto.UI
+{
+    internal interface IMainForm
+    {
+        void UpdateStatus(string status);
+    }
+}

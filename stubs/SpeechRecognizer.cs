@@ -1,0 +1,26 @@
+/*
+ * Stand-in for the speech recognizer (the Windows speech engine is not in Mono): each line typed
+ * on standard input is one recognized phrase.
+ */
+namespace Mars.inPhoto.Stubs
+{
+    using System;
+    using System.Threading;
+
+    internal static class SpeechRecognizer
+    {
+        public static bool Installed => true;
+
+        public static void Listen(Action<string> recognized)
+        {
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    recognized(line);
+                }
+            }) { IsBackground = true }.Start();
+        }
+    }
+}

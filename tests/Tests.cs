@@ -1,0 +1,61 @@
+namespace Mars.inPhoto
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.IO;
+    using System.Linq;
+    using System.Reactive.Concurrency;
+    using System.Windows.Forms;
+    using Core.Services;
+    using Microsoft.Reactive.Testing;
+    using NUnit.Framework;
+    using UI;
+    using Voice;
+
+    public class Tests
+    {
+        private const string Warning = "Attention. Look into the camera. Shooting.";
+        private List<string> statuses;
+        private StringWriter output;
+        private TestScheduler ui;
+        private MainForm form;
+        private IVoiceService voice;
+
+        [SetUp]
+        public void SetUp()
+        {
+            Informant.Enabled = true;
+            (statuses, output, ui, form) = (new List<string>(), new StringWriter(), new TestScheduler(), new MainForm());
+            voice = Program.Join(form, ui);
+            voice.Start();
+            form.Show();
+            form.StatusLine.TextChanged += (s, e) => statuses.Add(form.StatusLine.Text);
+            Console.SetOut(output);
+            Console.SetError(output);
+        }
+
+        private Control CountDown => form.Controls.OfType<InformantCountdownControl>().Single();
+
+        [Test]
+        public void StatusIsShownOnUiScheduler()
+        {
+            new StatusService(new Lazy<IMainForm>(() => form), new Lazy<IScheduler>(() => ui)).Update(() => "ready");
+            Assert.That(statuses, Is.Empty);
+            ui.Start();
+            Assert.That(statuses, Is.EqualTo(new[] { "ready" }));
+        }
+
+        [Test]
+        public void CountdownIsCentredAboveAnchorBottomAndFollowsIt()
+        {
+            var parent = new Form();
+            var anchor = new Control { Bounds = new Rectangle(10, 0, 400, 300) };
+            new VoiceService(null, null, ui).AddCountDownControl(parent, anchor);
+            var placed = parent.Controls[0];
+            Assert.That(placed.Location, Is.EqualTo(new Point(160, 220)));
+            anchor.Size = new Size(600, 400);
+            Assert.That(placed.Location, Is.EqualTo(new Point(260, 320)));
+        }
+    }
+}
