@@ -57,5 +57,26 @@ namespace Mars.inPhoto
             anchor.Size = new Size(600, 400);
             Assert.That(placed.Location, Is.EqualTo(new Point(260, 320)));
         }
+
+        [TestCase("capture to twain", "TWAIN client received a 640x480 photo")]
+        [TestCase("capture to file", "Photo saved to ")]
+        [TestCase("update exposure and focus", "Camera: auto exposure and focus updated")]
+        public void VoiceCommandRuns(string phrase, string done)
+        {
+            InPhotoCommandListener.Instance.OnSpeechRecognized(phrase);
+            ui.Start();
+            Assert.That(statuses.First(), Is.EqualTo(phrase));
+            StringAssert.Contains(done, output.ToString());
+        }
+
+        [Test]
+        public void VoiceCommandIsDroppedDuringCapture()
+        {
+            InPhotoCommandListener.Instance.OnSpeechRecognized("capture to file");
+            ui.AdvanceBy(1);
+            InPhotoCommandListener.Instance.OnSpeechRecognized("capture to twain");
+            ui.Start();
+            StringAssert.DoesNotContain("TWAIN", output.ToString());
+        }
     }
 }
