@@ -15,7 +15,6 @@ namespace Mars.inPhoto
 
     public class Tests
     {
-        private const string Warning = "Attention. Look into the camera. Shooting.";
         private List<string> statuses;
         private StringWriter output;
         private TestScheduler ui;
@@ -34,8 +33,6 @@ namespace Mars.inPhoto
             Console.SetOut(output);
             Console.SetError(output);
         }
-
-        private Control CountDown => form.Controls.OfType<InformantCountdownControl>().Single();
 
         [Test]
         public void StatusIsShownOnUiScheduler()
