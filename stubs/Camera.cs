@@ -1,6 +1,4 @@
-/*
- * Stand-in for the camera (a device): the picture is blank, AE/AF is only reported.
- */
+// Stand-in for the camera: the picture is blank, AE/AF is only reported.
 namespace Mars.inPhoto.Stubs
 {
     using System;

@@ -1,6 +1,4 @@
-/*
- * Stand-in for the informant's speech output: writes what it would say to standard output.
- */
+// Stand-in for the informant's speech output: writes what it would say to stdout.
 namespace Mars.inPhoto.Stubs
 {
     using System;

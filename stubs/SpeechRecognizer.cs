@@ -1,7 +1,4 @@
-/*
- * Stand-in for the speech recognizer (the Windows speech engine is not in Mono): each line typed
- * on standard input is one recognized phrase.
- */
+// Stand-in for the speech recognizer: each line on stdin is one recognized phrase.
 namespace Mars.inPhoto.Stubs
 {
     using System;

@@ -1,6 +1,4 @@
-/*
- * Stand-in for the TWAIN client, the program that receives the photo: it reports what arrives.
- */
+// Stand-in for the TWAIN client, which receives the photo: it reports what arrives.
 namespace Mars.inPhoto.Stubs
 {
     using System;

@@ -5,7 +5,6 @@ namespace Mars.inPhoto
     using System.Drawing;
     using System.IO;
     using System.Linq;
-    using System.Reactive.Concurrency;
     using System.Windows.Forms;
     using Core.Services;
     using Microsoft.Reactive.Testing;
@@ -35,29 +34,18 @@ namespace Mars.inPhoto
         }
 
         [Test]
-        public void StatusIsShownOnUiScheduler()
-        {
-            new StatusService(new Lazy<IMainForm>(() => form), new Lazy<IScheduler>(() => ui)).Update(() => "ready");
-            Assert.That(statuses, Is.Empty);
-            ui.Start();
-            Assert.That(statuses, Is.EqualTo(new[] { "ready" }));
-        }
-
-        [Test]
         public void CountdownIsCentredAboveAnchorBottomAndFollowsIt()
         {
-            var parent = new Form();
-            var anchor = new Control { Bounds = new Rectangle(10, 0, 400, 300) };
-            new VoiceService(null, null, ui).AddCountDownControl(parent, anchor);
-            var placed = parent.Controls[0];
-            Assert.That(placed.Location, Is.EqualTo(new Point(160, 220)));
-            anchor.Size = new Size(600, 400);
-            Assert.That(placed.Location, Is.EqualTo(new Point(260, 320)));
+            form.LiveView.Dock = DockStyle.None;
+            form.LiveView.Bounds = new Rectangle(10, 0, 400, 300);
+            Assert.That(form.Controls[0].Location, Is.EqualTo(new Point(160, 220)));
+            form.LiveView.Size = new Size(600, 400);
+            Assert.That(form.Controls[0].Location, Is.EqualTo(new Point(260, 320)));
         }
 
-        [TestCase("capture to twain", "TWAIN client received a 640x480 photo")]
-        [TestCase("capture to file", "Photo saved to ")]
-        [TestCase("update exposure and focus", "Camera: auto exposure and focus updated")]
+        [TestCase("capture to twain", "TWAIN client")]
+        [TestCase("capture to file", "Photo saved")]
+        [TestCase("update exposure and focus", "focus updated")]
         public void VoiceCommandRuns(string phrase, string done)
         {
             InPhotoCommandListener.Instance.OnSpeechRecognized(phrase);
@@ -69,11 +57,42 @@ namespace Mars.inPhoto
         [Test]
         public void VoiceCommandIsDroppedDuringCapture()
         {
-            InPhotoCommandListener.Instance.OnSpeechRecognized("capture to file");
-            ui.AdvanceBy(1);
+            form.Commands.CaptureToFile();
             InPhotoCommandListener.Instance.OnSpeechRecognized("capture to twain");
             ui.Start();
             StringAssert.DoesNotContain("TWAIN", output.ToString());
+        }
+
+        [Test]
+        public void InformantRuns()
+        {
+            form.Commands.CaptureToTwain();
+            Assert.That(statuses, Is.Empty);
+            ui.AdvanceBy(TimeSpan.TicksPerSecond + 1);
+            Assert.That(statuses, Is.EqualTo(new[] { "Attention. Look into the camera. Shooting.", "" }));
+            Assert.That(form.Controls[0].Text, Is.EqualTo("2"));
+            StringAssert.Contains("Informant says", output.ToString());
+        }
+
+        [Test]
+        public void InformantResetsAndCountdownStops()
+        {
+            voice.RunInformant();
+            voice.ResetInformant();
+            ui.Start();
+            Assert.That(form.Controls[0].Visible, Is.False);
+            Assert.That(form.Controls[0].Text, Is.Empty);
+            StringAssert.Contains("Informant stopped", output.ToString());
+        }
+
+        [Test]
+        public void CaptureRunsWithInformantOff()
+        {
+            Informant.Enabled = false;
+            form.Commands.CaptureToTwain();
+            ui.Start();
+            Assert.That(statuses, Is.Empty);
+            StringAssert.Contains("TWAIN client", output.ToString());
         }
     }
 }

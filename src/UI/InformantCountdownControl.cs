@@ -24,7 +24,7 @@ namespace Mars.inPhoto.UI
         {
             base.SetVisibleCore(value);
             ticks?.Dispose();
-            if (value && scheduler != null)
+            if (value)
             {
                 ticks = Observable.Timer(TimeSpan.Zero, TimeSpan.FromSeconds(1), scheduler)
                     .Take(3)
