@@ -135,7 +135,7 @@ namespace Mars.inPhoto.Core.Services
             Log.DebugFormat("RunInformant(): Available={0}, Enabled={1}", Informant.Available, Informant.Enabled);
             if (Informant.Available && Informant.Enabled)
             {
-                Log.DebugFormat("RunInformant(): starting");
+                Log.Debug("RunInformant(): starting");
                 // Both status updates are scheduled rather than applied directly, and the empty
                 // string clears the text after Execute returns.
                 this.status.Update(() => "Attention. Look into the camera. Shooting.");
@@ -143,7 +143,7 @@ namespace Mars.inPhoto.Core.Services
                 countDown.Show();
                 Informant.Instance.Execute();
                 this.status.Update(() => "");
-                Log.DebugFormat("RunInformant(): executed");
+                Log.Debug("RunInformant(): executed");
             }
         }
 
@@ -154,7 +154,7 @@ namespace Mars.inPhoto.Core.Services
             {
                 countDown.Hide();
                 Informant.Instance.Reset();
-                Log.DebugFormat("ResetInformant(): executed");
+                Log.Debug("ResetInformant(): executed");
             }
         }
     }
