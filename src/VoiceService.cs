@@ -50,11 +50,9 @@ namespace Mars.inPhoto.Core.Services
             // Height 300 with a 100x80 countdown and margin 5 gives (160, 215).
             Action rearrange = () =>
             {
-                var location = new System.Drawing.Point(
-                    (anchorControl.Left) + ((anchorControl.Width - countDown.Width) / 2),
+                countDown.Location = new System.Drawing.Point(
+                    anchorControl.Left + ((anchorControl.Width - countDown.Width) / 2),
                     (anchorControl.Top + anchorControl.Height) - countDown.Height - countDown.Margin.Bottom);
-                
-                countDown.Location = location;
             };
 
             rearrange();
